@@ -59,7 +59,7 @@ public static class Host
         pipe = new GameObject("Pipe", new PipeSpawner(), new ScoreAdd());
         SceneManager.scenes["Main Menu"] = MainMenu;
         SceneManager.scenes["Game"] = Game;
-        foreach (var method in typeof(Host).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.NonPublic)))
+        foreach (var method in typeof(Host).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
             if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute))) method.Invoke(null, null);
         SceneManager.LoadScene("Main Menu");
     }
